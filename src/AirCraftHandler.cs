@@ -285,9 +285,6 @@ public class AirCraftHandler : MonoBehaviour
         }
         this.CameraButton = GameObject.Find("CameraButton");
 
-        // The pause handler was already added above, so one click runs PauseButton_OnClick twice;
-        // pause is idempotent, but the button sound plays twice.
-        PauseButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.PauseButton_OnClick);
         CameraButton.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.CameraButton_OnClick);
 
         if (GameConstants.CurrentGameMode != GameMode.FreeFlightMode)
@@ -370,10 +367,11 @@ public class AirCraftHandler : MonoBehaviour
         }
         else
         {
-            // In free flight the spawn is picked from the first 10 paths. Position and rotation
-            // use two separate random draws, so they can come from different paths.
-            transform.position = this.paths[UnityEngine.Random.Range(0, 10)].position;
-            transform.rotation = this.paths[UnityEngine.Random.Range(0, 10)].rotation;
+            // In free flight the spawn is picked from the first 10 paths, with that path's position
+            // and rotation.
+            Transform spawn = this.paths[UnityEngine.Random.Range(0, 10)];
+            transform.position = spawn.position;
+            transform.rotation = spawn.rotation;
             gameTimer.StartTimer();
             this.Text_Time.gameObject.SetActive(false);
             (this.Text_Time.transform.parent).gameObject.SetActive(false);
@@ -1010,7 +1008,10 @@ public class AirCraftHandler : MonoBehaviour
         {
             GameOverCamera.GetComponent<Camera>().enabled = false;
         }
-        PlayerPrefs.SetInt("rateus", PlayerPrefs.GetInt("rateus", 0) + 1);
+        if (PlayerPrefs.GetInt("rateus", 0) != -1)
+        {
+            PlayerPrefs.SetInt("rateus", PlayerPrefs.GetInt("rateus", 0) + 1);
+        }
         if (water)
         {
             water.SetActive(false);
@@ -1018,7 +1019,7 @@ public class AirCraftHandler : MonoBehaviour
         RopeFunction(false);
 
         // The prompt appears on every second finale and the counter then returns to 0. After "like
-        // it" stores -1, later finales add 1 to it.
+        // it" stores -1, the counter stays there.
         if (PlayerPrefs.GetInt("rateus", 0) == 2 && PlayerPrefs.GetInt("rateus", 0) != -1)
         {
             EnableButtons(false);
@@ -1222,6 +1223,7 @@ public class AirCraftHandler : MonoBehaviour
         this.FlyButton.gameObject.SetActive(true);
         this.GameOverDialog.SetActive(false);
         this.HideControls(false);
+        this.ResetAirCraft();
         this.MoveToNextLevel();
         transform.GetComponent<BBHeliDamageControl>().Reset();
         this.PlayButtonSound();
@@ -1277,10 +1279,11 @@ public class AirCraftHandler : MonoBehaviour
             this.gameTimer.StartTimer();
 
             this.HideControls(true);
-            // Restart in free flight draws from paths 0 to 6 only, again with separate draws for
-            // position and rotation.
-            transform.position = this.paths[UnityEngine.Random.Range(0, 7)].position;
-            transform.rotation = this.paths[UnityEngine.Random.Range(0, 7)].rotation;
+            // Restart in free flight draws from paths 0 to 6 only, again taking both position and
+            // rotation from the one path drawn.
+            Transform spawn = this.paths[UnityEngine.Random.Range(0, 7)];
+            transform.position = spawn.position;
+            transform.rotation = spawn.rotation;
         }
         transform.GetComponent<BBHeliDamageControl>().Reset();
         this.PlayButtonSound();

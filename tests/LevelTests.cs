@@ -323,11 +323,15 @@ public class LevelTests
     }
 
     [Fact]
-    public void ThePhoneBackKeySaysNotNow()
+    public void NotNowAndThePhoneBackKeyPutThePromptOff()
     {
         this.Finish(0);
         PlayerPrefs.SetInt("rateus", 1);
-        this.Do("wait 2.5", "key escape");
+        this.Do("wait 2.5", "click button_notnow");
+        Assert.Equal("hidden", State("RatingDialog"));
+        Assert.Equal("0", State("pref rateus"));
+        PlayerPrefs.SetInt("rateus", 1);
+        this.Do("click Over_RestartButton", "click FlyButton", "wait 6", "enter GansterRange", "wait 6", "key escape");
         Assert.Equal("hidden", State("RatingDialog"));
         Assert.Equal("0", State("pref rateus"));
         Assert.Contains("[sound] ButtonSoundObject", this.Do("click Over_RestartButton"));

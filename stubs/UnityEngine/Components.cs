@@ -43,17 +43,13 @@ namespace UnityEngine
 
         public AudioRolloffMode rolloffMode;
 
-        public bool isPlaying;
-
         public void Play()
         {
-            this.isPlaying = true;
             Debug.Log("[sound] " + this.gameObject.name + (this.clip ? " plays " + this.clip.name : " plays"));
         }
 
         public void Stop()
         {
-            this.isPlaying = false;
         }
     }
 

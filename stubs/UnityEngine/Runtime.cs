@@ -12,8 +12,6 @@ namespace UnityEngine
 
         /// <summary>Game time of the last frame: timeScale over Host.FramesPerSecond.</summary>
         public static float deltaTime;
-
-        public static float time;
     }
 
     public static class Input
@@ -32,8 +30,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 800;
-
         public static int height = 480;
     }
 
@@ -139,7 +135,6 @@ namespace UnityEngine
             objects.Clear();
             due.Clear();
             now = 0;
-            Time.time = 0;
             Time.timeScale = 1;
             Input.acceleration = Vector3.zero;
             Application.loadedLevelName = null;
@@ -157,7 +152,6 @@ namespace UnityEngine
         {
             Time.deltaTime = Time.timeScale / FramesPerSecond;
             now += Time.deltaTime;
-            Time.time = (float)now;
             foreach (MonoBehaviour behaviour in Running())
             {
                 if (!behaviour.started)

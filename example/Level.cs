@@ -214,7 +214,6 @@ public static class Level
         else if (command == "tilt")
         {
             Input.acceleration = new Vector3(Number(words, 1), Number(words, 2), 0);
-            Host.Frame();
         }
         else if (command == "key" && words.Length > 1 && words[1] == "escape")
         {
@@ -225,7 +224,6 @@ public static class Level
             Collision collision = new Collision();
             collision.relativeVelocity = new Vector3(0, 0, Number(words, 1));
             helicopter.SendMessage("OnCollisionEnter", collision);
-            Host.Frame();
         }
         else if (command != "click" && command != "drag" && command != "enter" && command != "send")
         {
@@ -240,23 +238,24 @@ public static class Level
         else if (command == "click")
         {
             target.SendMessage("OnMouseDown");
-            Host.Frame();
         }
         else if (command == "drag")
         {
             Input.mousePosition = new Vector3(0, Number(words, 2) * Screen.height, 0);
             target.SendMessage("OnMouseDrag");
-            Host.Frame();
         }
         else if (command == "enter")
         {
             helicopter.SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
-            Host.Frame();
         }
         else
         {
             int whole;
             target.SendMessage(words[2], words.Length < 4 ? null : int.TryParse(words[3], out whole) ? (object)whole : words[3]);
+        }
+        // Every command but wait acts, then runs one frame.
+        if (command != "wait")
+        {
             Host.Frame();
         }
         if (Application.loadedLevelName != null)

@@ -191,11 +191,10 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Releases the key during the next frame, then runs it.</summary>
+        /// <summary>Releases the key during the next frame.</summary>
         public static void ReleaseKey(KeyCode key)
         {
             Input.released = key;
-            Frame();
         }
 
         private static List<MonoBehaviour> Running()

@@ -622,11 +622,10 @@ public class AirCraftHandler : MonoBehaviour
                     }
                 }
             }
-            else
+            else if (missionIndex < this.missionArray[GameConstants.levelNo].levelValues.Length)
             {
-                // Positive indices must match the next expected ring in levelValues order.
-                // missionIndex must stay below the table length here, and reaching that length
-                // ends the ring phase.
+                // Positive indices must match the next expected ring in levelValues order. Once
+                // missionIndex reaches the table length the ring phase is over and they are ignored.
                 if (this.missionArray[GameConstants.levelNo].levelValues[missionIndex] != hurdleIndex)
                 {
                     // Indices 5, 6 and 7 are landing, take-off and ship-landing triggers. A

@@ -93,6 +93,7 @@ public class LevelTests
         Assert.Equal(3, Count(said, "[sound] Helicopter plays RingPass"));
         Assert.Equal("\"Go and Rescue \"", State("MissionStatsDisplayMessage text"));
         Assert.Equal("\"45\"", State("Over_Text_Coins text"));
+        Assert.DoesNotContain("Mission Failed", this.Do("send Helicopter CheckMissionStat 2"));
         Assert.Contains("Attack on Mission", this.Do("wait 3.5"));
     }
 

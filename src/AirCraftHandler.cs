@@ -633,6 +633,7 @@ public class AirCraftHandler : MonoBehaviour
                     if ((hurdleIndex != 5 && hurdleIndex != 6 && hurdleIndex != 7))                //if ring fails or crossing the circle
                     {
                         Debug.Log("Mission Failed ");
+                        GameConstants.isGameOver = true;
                         this.ShowMissionStatMessage("Level Failed", "MissionFailed");
                     }
                     else if (hurdleIndex == 5)                // for mission  landing
@@ -979,7 +980,7 @@ public class AirCraftHandler : MonoBehaviour
 
         print("Reached the target. \n"+target.GetComponent<ParticleRenderer>().maxParticleSize);
         // Shrinks the particle size by 0.01 every 0.2 seconds. At or below 0.012 it stops, and
-        // FinalGameOver is scheduled once for each fire object.
+        // the first fire to go out schedules FinalGameOver, once for the finale.
         if (target.GetComponent<ParticleRenderer>().maxParticleSize >= 0.01f)
         {
             target.GetComponent<ParticleRenderer>().maxParticleSize = target.GetComponent<ParticleRenderer>().maxParticleSize - 0.01f;
@@ -992,10 +993,10 @@ public class AirCraftHandler : MonoBehaviour
         {
             StartCoroutine(MyCoroutine(target));
         }
-        else if (water)
+        else if (water && water.activeSelf && !IsInvoking("FinalGameOver"))
         {
-            // FinalGameOver runs once for each fire that burns out, so several fires mean several
-            // runs, each one adding to "rateus".
+            // One FinalGameOver a finale: a fire that goes out while it is pending, or after it
+            // has hidden the water, does not schedule another.
             Invoke("FinalGameOver", 1.5f);
         }
         print("MyCoroutine is now finished.");

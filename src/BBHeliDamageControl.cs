@@ -15,6 +15,7 @@ public class BBHeliDamageControl : MonoBehaviour
         }
         this.isDamaged = true;
         GameConstants.isCrashed = true;
+        GameConstants.isGameOver = true;
         MeshRenderer[] renderers = this.gameObject.GetComponentsInChildren<MeshRenderer>();
         for (int i = 0; i < renderers.Length; i++)
         {

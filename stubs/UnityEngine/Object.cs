@@ -284,6 +284,8 @@ namespace UnityEngine
     {
         internal bool started;
 
+        private List<string> invoking = new List<string>();
+
         public static void print(object message)
         {
             Debug.Log(message);
@@ -292,7 +294,13 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             MonoBehaviour target = this;
-            Host.Schedule(time, delegate { target.Call(methodName, null); });
+            this.invoking.Add(methodName);
+            Host.Schedule(time, delegate { target.invoking.Remove(methodName); target.Call(methodName, null); });
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return this.invoking.Contains(methodName);
         }
 
         public void StartCoroutine(IEnumerator routine)
@@ -308,6 +316,7 @@ namespace UnityEngine
         {
             MonoBehaviour copy = (MonoBehaviour)base.CopyTo(owner);
             copy.started = false;
+            copy.invoking = new List<string>();
             return copy;
         }
     }

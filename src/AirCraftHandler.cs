@@ -303,8 +303,9 @@ public class AirCraftHandler : MonoBehaviour
 
             FlyButton.gameObject.SetActive(true);
             // There is one entry per level, indexed by GameConstants.levelNo, so levelNo must stay
-            // below 12. Each array lists the ring indices, in order, that must be flown through.
-            this.missionArray = new MissionLevels[12];
+            // below totalLevels. Each array lists the ring indices, in order, that must be flown
+            // through.
+            this.missionArray = new MissionLevels[GameConstants.totalLevels];
             for (int j = 0; j < this.missionArray.Length; j++)
             {
                 this.missionArray[j] = new MissionLevels();

@@ -212,9 +212,9 @@ public class AirCraftHandler : MonoBehaviour
         // PAUSE DIALOG
         if (this.GamePauseDialog != null)
         {
-            (this.GamePauseDialog.transform.FindChild("Pause_MenuButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MenuButton_OnClick);
-            (this.GamePauseDialog.transform.FindChild("Pause_ResumeButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.ResumeButton_OnClick);
-            (this.GamePauseDialog.transform.FindChild("Pause_RestartButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.RestartButton_OnClick);
+            this.GamePauseDialog.transform.FindChild("Pause_MenuButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MenuButton_OnClick);
+            this.GamePauseDialog.transform.FindChild("Pause_ResumeButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.ResumeButton_OnClick);
+            this.GamePauseDialog.transform.FindChild("Pause_RestartButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.RestartButton_OnClick);
             this.GamePauseDialog.SetActive(false);
 
         }
@@ -222,9 +222,9 @@ public class AirCraftHandler : MonoBehaviour
         // GAME OVER DIALOG
         if (this.GameOverDialog != null)
         {
-            (this.GameOverDialog.transform.FindChild("Over_MenuButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MenuButton_OnClick);
-            (this.GameOverDialog.transform.FindChild("Over_RestartButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.RestartButton_OnClick);
-            (this.GameOverDialog.transform.FindChild("Over_NextButton")).GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.GameOver_NextButton_OnClick);
+            this.GameOverDialog.transform.FindChild("Over_MenuButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.MenuButton_OnClick);
+            this.GameOverDialog.transform.FindChild("Over_RestartButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.RestartButton_OnClick);
+            this.GameOverDialog.transform.FindChild("Over_NextButton").GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(this.GameOver_NextButton_OnClick);
 
             this.Text_TotalCoins = GameObject.Find("Over_Text_Total_Earning").GetComponent<TextMesh>();
             this.Text_Coins = GameObject.Find("Over_Text_Coins").GetComponent<TextMesh>();
@@ -375,7 +375,7 @@ public class AirCraftHandler : MonoBehaviour
             transform.rotation = spawn.rotation;
             gameTimer.StartTimer();
             this.Text_Time.gameObject.SetActive(false);
-            (this.Text_Time.transform.parent).gameObject.SetActive(false);
+            this.Text_Time.transform.parent.gameObject.SetActive(false);
         }
     }
 
@@ -385,7 +385,7 @@ public class AirCraftHandler : MonoBehaviour
         {
             for (int j = 0; j < this.ropesArr.Length; j++)
             {
-                (this.ropesArr[j]).SetActive(isActive);
+                this.ropesArr[j].SetActive(isActive);
             }
         }
     }
@@ -631,7 +631,7 @@ public class AirCraftHandler : MonoBehaviour
                 {
                     // Indices 5, 6 and 7 are landing, take-off and ship-landing triggers. A
                     // mismatch on them is only logged and does not fail the level.
-                    if ((hurdleIndex != 5 && hurdleIndex != 6 && hurdleIndex != 7))                //if ring fails or crossing the circle
+                    if (hurdleIndex != 5 && hurdleIndex != 6 && hurdleIndex != 7)                //if ring fails or crossing the circle
                     {
                         Debug.Log("Mission Failed ");
                         GameConstants.isGameOver = true;
@@ -1031,11 +1031,11 @@ public class AirCraftHandler : MonoBehaviour
         // also clamps the index at totalLevels - 1.
         if (GameConstants.levelNo < GameConstants.totalLevels - 1)
         {
-            (this.GameOverDialog.transform.FindChild("Over_NextButton")).gameObject.SetActive(true);
+            this.GameOverDialog.transform.FindChild("Over_NextButton").gameObject.SetActive(true);
         }
         else
         {
-            (this.GameOverDialog.transform.FindChild("Over_NextButton")).gameObject.SetActive(false);
+            this.GameOverDialog.transform.FindChild("Over_NextButton").gameObject.SetActive(false);
         }
         this.GameOverDialog.SetActive(true);
         // ResetAirCraft puts the helicopter back at the level start behind the dialog. isGameOver
@@ -1060,7 +1060,7 @@ public class AirCraftHandler : MonoBehaviour
         this.Text_Over_Caption.text = "Level Failed";
         this.GameOverDialog.SetActive(true);
 
-        (this.GameOverDialog.transform.FindChild("Over_NextButton")).gameObject.SetActive(false);
+        this.GameOverDialog.transform.FindChild("Over_NextButton").gameObject.SetActive(false);
 
         this.transform.rigidbody.drag = 0.01f;
         if (GameConstants.CurrentGameMode != GameMode.FreeFlightMode)
@@ -1117,11 +1117,11 @@ public class AirCraftHandler : MonoBehaviour
 
     public void EnableButtons(bool val)
     {
-        (this.GameOverDialog.transform.FindChild("Over_MenuButton")).GetComponent<DialogButton>().SetActive(val);
-        (this.GameOverDialog.transform.FindChild("Over_RestartButton")).GetComponent<DialogButton>().SetActive(val);
-        if ((this.GameOverDialog.transform.FindChild("Over_NextButton")) != null)
+        this.GameOverDialog.transform.FindChild("Over_MenuButton").GetComponent<DialogButton>().SetActive(val);
+        this.GameOverDialog.transform.FindChild("Over_RestartButton").GetComponent<DialogButton>().SetActive(val);
+        if (this.GameOverDialog.transform.FindChild("Over_NextButton") != null)
         {
-            (this.GameOverDialog.transform.FindChild("Over_NextButton")).GetComponent<DialogButton>().SetActive(val);
+            this.GameOverDialog.transform.FindChild("Over_NextButton").GetComponent<DialogButton>().SetActive(val);
         }
     }
 

@@ -610,13 +610,10 @@ public class AirCraftHandler : MonoBehaviour
             // only positive values, so no negative index scores from them.
             if (hurdleIndex < 0)
             {
-                bool isRingLocation = false;
-
                 for (int j = 0; j < this.missionArray[GameConstants.levelNo].levelValues.Length; j++)
                 {
                     if (this.missionArray[GameConstants.levelNo].levelValues[j] == hurdleIndex)
                     {
-                        isRingLocation = true;
                         missionIndex++;
                         this.CalculateScore(hurdleIndex);
                         break;
@@ -894,7 +891,7 @@ public class AirCraftHandler : MonoBehaviour
             GameObject HeliDroppingPosition = GameObject.Find("HeliDroppingPosition");
             transform.position = HeliDroppingPosition.transform.position;
 
-            transform.eulerAngles = new Vector3(HeliDroppingPosition.transform.eulerAngles.x, HeliDroppingPosition.transform.eulerAngles.y, HeliDroppingPosition.transform.eulerAngles.z);
+            transform.eulerAngles = HeliDroppingPosition.transform.eulerAngles;
             transform.gameObject.rigidbody.isKinematic = true;
 
         }
@@ -1318,8 +1315,7 @@ public class AirCraftHandler : MonoBehaviour
         // Clones the scene object named "Timer", so each call adds another Timer instance; Start
         // is the only caller, so there is one per load.
         Transform ts = (Transform)Instantiate(GameObject.Find("Timer").transform, Vector3.zero, Quaternion.identity);
-        GameObject go = ts.gameObject;
-        Timer tm = (Timer)go.GetComponent("Timer");
+        Timer tm = ts.GetComponent<Timer>();
         tm.SetTimeDuration(delay_);
         return tm;
     }

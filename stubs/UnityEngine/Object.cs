@@ -109,18 +109,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component component in this.components)
-            {
-                if (component.GetType().Name == type)
-                {
-                    return component;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>() where T : Component
         {
             List<T> found = new List<T>();
@@ -241,11 +229,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             return this.gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(string type)
-        {
-            return this.gameObject.GetComponent(type);
         }
 
         internal bool Call(string methodName, object value)

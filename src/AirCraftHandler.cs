@@ -967,11 +967,11 @@ public class AirCraftHandler : MonoBehaviour
 
         for (int i = 0; i < FireArr.Length; i++)
         {
-            StartCoroutine(MyCoroutine(FireArr[i]));
+            StartCoroutine(PutOutFire(FireArr[i]));
         }
     }
 
-    private IEnumerator MyCoroutine(GameObject target)
+    private IEnumerator PutOutFire(GameObject target)
     {
 
         //Print as soon as the coroutine is started
@@ -989,7 +989,7 @@ public class AirCraftHandler : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         if (target.GetComponent<ParticleRenderer>().maxParticleSize >= 0.012f)
         {
-            StartCoroutine(MyCoroutine(target));
+            StartCoroutine(PutOutFire(target));
         }
         else if (water && water.activeSelf && !IsInvoking("FinalGameOver"))
         {
@@ -997,7 +997,7 @@ public class AirCraftHandler : MonoBehaviour
             // has hidden the water, does not schedule another.
             Invoke("FinalGameOver", 1.5f);
         }
-        print("MyCoroutine is now finished.");
+        print("PutOutFire is now finished.");
     }
 
     private void FinalGameOver()

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the example's scene and commands, as a player runs it.</summary>
+/// <summary>Each thing the level does, through the example's scene and commands, as a player runs it.</summary>
 public class LevelTests
 {
     private StringWriter output = new StringWriter();
